@@ -73,10 +73,10 @@ public class MainMenuControllerScript : MonoBehaviour {
 	}
 	
 	public void ScoreBtn_Fnc(){
-		
+		Social.ShowLeaderboardUI ();
 	}
 	public void AchBtn_Fnc(){
-
+		Social.ShowAchievementsUI ();
 	}
 	public void SoundBtn_Fnc(){
 		Vector3 pos = new Vector3 (80, 0, 0);
