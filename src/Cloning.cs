@@ -148,6 +148,12 @@ public class Cloning : MonoBehaviour
 			}
 			temp.transform.position = newPos; 
 			platforms.Add (temp);
+			// Cars the player has passed go back to the pool, as the passed coins do.
+			for (int i = 0; i < 10; i++) {
+				if (CarZ > Traffic [i].transform.position.z) {
+					Traffic [i].SetActive (false);
+				}
+			}
 			// Runs after the move, so platforms[3] is the segment that was just recycled.
 			SelectSpwanPoint ();
 		}
