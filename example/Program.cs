@@ -1,0 +1,116 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: a console host that plays the game's scenes as Unity would, one command a line:
+/// a handler's name clicks it, `key NAME SECONDS` holds a key, `wait SECONDS` lets time pass,
+/// `show` prints what the screen would show, `quit` ends.
+/// </summary>
+public static class Program
+{
+    static int printed;
+
+    public static void Main()
+    {
+        Scenes.Boot();
+        Flush();
+        string line;
+        while (!Engine.Quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            try
+            {
+                if (words.Length == 0) continue;
+                else if (words[0] == "show") Show();
+                else if (words[0] == "wait") Engine.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+                else if (words[0] == "key") Hold(Enum.Parse<KeyCode>(words[1]), float.Parse(words[2], CultureInfo.InvariantCulture));
+                else if (!Click(words[0])) Console.WriteLine("no handler " + words[0] + " in this scene");
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("usage: HANDLER | key Escape|LeftArrow|RightArrow SECONDS | wait SECONDS | show | quit");
+            }
+            Flush();
+        }
+    }
+
+    public static T Find<T>() where T : Component =>
+        Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+
+    /// <summary>Calls the public handler on the loaded scene's behaviour, as its UI button would,
+    /// then runs a frame.</summary>
+    public static bool Click(string handler)
+    {
+        foreach (MonoBehaviour b in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()))
+        {
+            MethodInfo method = b.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            if (method == null) continue;
+            method.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
+            var scene = Engine.Objects;
+            Engine.Frame();
+            // A level load ends the frame; the new scene's first frame runs too.
+            if (scene != Engine.Objects) Engine.Frame();
+            return true;
+        }
+        return false;
+    }
+
+    public static void Hold(KeyCode key, float seconds)
+    {
+        Engine.Keys.Add(key);
+        Engine.Wait(seconds);
+        Engine.Keys.Remove(key);
+    }
+
+    /// <summary>Prints the new log lines; a line logged again frame after frame prints once with its count.</summary>
+    static void Flush()
+    {
+        for (int i = printed, n; i < Engine.Log.Count; i += n)
+        {
+            for (n = 1; i + n < Engine.Log.Count && Engine.Log[i + n] == Engine.Log[i]; n++) { }
+            Console.WriteLine("log: " + Engine.Log[i] + (n > 1 ? " (x" + n + ")" : ""));
+        }
+        printed = Engine.Log.Count;
+    }
+
+    static void Show()
+    {
+        Console.WriteLine($"scene {Engine.Level} {Engine.Scenes[Engine.Level]}, time scale {Time.timeScale}");
+        foreach (GameObject o in Engine.Objects.Where(o => o.activeInHierarchy && o.transform.parent != null))
+        {
+            int depth = 0;
+            Transform root = o.transform;
+            for (; root.parent != null; depth++) root = root.parent;
+            Text text = o.GetComponent<Text>();
+            Image image = o.GetComponent<Image>();
+            Button button = o.GetComponent<Button>();
+            if (root.gameObject.name != "Canvas" || (text != null && !text.enabled)) continue;
+            Console.WriteLine(new string(' ', 2 * depth) + o.name + (text != null ? " \"" + text.text + "\"" : "")
+                + (image != null ? $" fill {image.fillAmount:F2} at {image.rectTransform.localPosition}" : "") + (button != null ? (button.interactable ? " [live]" : " [dead]") : ""));
+        }
+        Console.WriteLine("sound: " + string.Join(", ", Engine.Objects.Select(o => o.GetComponent<AudioSource>())
+            .Where(a => a != null).Select(a => a.gameObject.name + (a.isPlaying ? " playing" : " stopped"))));
+        foreach (Component c in new Component[] { Find<MoverScript>(), Find<ShopCameraScript>(), Find<Move>(), Find<CollisionCameraScript>() })
+        {
+            if (c != null) Console.WriteLine(c.gameObject.name + " at " + c.transform.position);
+        }
+        Move car = Find<Move>();
+        if (car != null)
+        {
+            Console.WriteLine("body " + car.Cars.FirstOrDefault(body => body.activeSelf)?.name + ", score " + (int)CarCollisionScript.Score
+                + ", coins " + CarCollisionScript.coins + ", magnet " + CarCollisionScript.MagnetCheck);
+            Console.WriteLine("road at z " + string.Join(", ", Find<Cloning>().platforms.Select(p => p.transform.position.z))
+                + "; out: " + Count("Coin") + " coins, " + Count("Magnet") + " power-ups, " + Count("TrafficCar") + " traffic cars");
+        }
+        else if (Find<LiveSplashScript>() != null)
+        {
+            Console.WriteLine("road at z " + string.Join(", ", Find<LiveSplashScript>().platforms.Select(p => p.transform.position.z)));
+        }
+    }
+
+    static int Count(string tag) => Engine.Objects.Count(o => o.tag == tag && o.activeInHierarchy);
+}
