@@ -103,12 +103,12 @@ public static class Program
         {
             Console.WriteLine("body " + car.Cars.FirstOrDefault(body => body.activeSelf)?.name + ", score " + (int)CarCollisionScript.Score
                 + ", coins " + CarCollisionScript.coins + ", magnet " + CarCollisionScript.MagnetCheck);
-            Console.WriteLine("road at z " + string.Join(", ", Find<Cloning>().platforms.Select(p => p.transform.position.z))
-                + "; out: " + Count("Coin") + " coins, " + Count("Magnet") + " power-ups, " + Count("TrafficCar") + " traffic cars");
         }
-        else if (Find<LiveSplashScript>() != null)
+        var platforms = Find<Cloning>()?.platforms ?? Find<LiveSplashScript>()?.platforms;
+        if (platforms != null)
         {
-            Console.WriteLine("road at z " + string.Join(", ", Find<LiveSplashScript>().platforms.Select(p => p.transform.position.z)));
+            Console.WriteLine("road at z " + string.Join(", ", platforms.Select(p => p.transform.position.z))
+                + (car != null ? "; out: " + Count("Coin") + " coins, " + Count("Magnet") + " power-ups, " + Count("TrafficCar") + " traffic cars" : ""));
         }
     }
 
