@@ -20,7 +20,7 @@ public class CollisionCameraScript : MonoBehaviour {
 		// Once the remaining gap is within one step, MoveTowards lands exactly on the target. That
 		// makes this exact equality reachable.
 		if (transform.position.z == Target.transform.position.z) {
-			// Freezes play. Update still runs at timeScale 0.
+			// Freezes play. Update would still run at timeScale 0, so the script stops below.
 			Time.timeScale=0;
 			GOSText.text=((int)CarCollisionScript.Score).ToString();
 			GOCText.text=CarCollisionScript.coins.ToString();
@@ -28,6 +28,7 @@ public class CollisionCameraScript : MonoBehaviour {
 			InGamePanel.SetActive(false);
 			GameOverPanel.SetActive(true);
 			HZInterstitialAd.show ("default");
+			enabled = false;
 		}
 	}
 }

@@ -20,8 +20,8 @@ public class MainMenuControllerScript : MonoBehaviour {
 	TestAdsScripting _ads;
 	void Awake() {
 		Time.timeScale = 1;
-		PlayerPrefs.SetInt ("Sound",1);
-		PlayerPrefs.SetInt ("Vibrate",1);
+		PlayerPrefs.SetInt ("Sound",PlayerPrefs.GetInt ("Sound",1));
+		PlayerPrefs.SetInt ("Vibrate",PlayerPrefs.GetInt ("Vibrate",1));
 		_ads = GameObject.FindGameObjectWithTag("AdsGameObject").GetComponent<TestAdsScripting> ();
 
 	}
@@ -31,6 +31,8 @@ public class MainMenuControllerScript : MonoBehaviour {
 	void Start () {
 		SoundCheck = true;
 		VibrateCheck = true;
+		if (PlayerPrefs.GetInt ("Sound") == 0) SoundBtn_Fnc ();
+		if (PlayerPrefs.GetInt ("Vibrate") == 0) VibrateBtn_Fnc ();
 
 	HeyzapAds.start ("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
 		if (GoogleAnalytics.instance) {

@@ -187,7 +187,7 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
-        public static int GetInt(string key) => ints.TryGetValue(key, out int value) ? value : 0;
+        public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int value) ? value : defaultValue;
 
         public static void SetInt(string key, int value) => ints[key] = value;
     }

@@ -75,12 +75,18 @@ public class GameTests
         Click("SoundBtn_Fnc");
         Click("PlayBtn_Fnc");
         Assert.False(Named("Music").GetComponent<AudioSource>().isPlaying);
+        Click("BackBtnFnc");
+        Assert.Equal((80f, 0, false), (Named("ON_OFF_Btn").transform.localPosition.x, PlayerPrefs.GetInt("Sound"), Named("Music").GetComponent<AudioSource>().isPlaying));
+        Click("SoundBtn_Fnc");
+        Assert.Equal((0f, 1), (Named("ON_OFF_Btn").transform.localPosition.x, PlayerPrefs.GetInt("Sound")));
     }
 
     [Fact]
     public void VibrateOffSwapsTheIconsAndSilencesTheCrash()
     {
         Click("VibrateBtn_Fnc");
+        Click("PlayBtn_Fnc");
+        Click("BackBtnFnc");
         Assert.Equal((0, false, true), (PlayerPrefs.GetInt("Vibrate"), Named("Vibrate_On").activeSelf, Named("Vibrate_Off").activeSelf));
         Track();
         Crash();
@@ -270,6 +276,7 @@ public class GameTests
         Put(Traffic(9), Car.position.x, -0.16f, Car.position.z);
         Engine.Wait(1);
         Assert.Equal((7, 0f), (PlayerPrefs.GetInt("Coins"), Time.timeScale));
+        Assert.Equal(2, Engine.Log.Count(l => l == "Heyzap: interstitial shown (default)"));
         Assert.Equal((true, false), (Named("GameOverPanel").activeSelf, Named("InGamePanel").activeSelf));
         Assert.Equal((score.ToString(), "2", CarCollisionScript.dist.ToString("F2") + "Km"), (Label("GOSText"), Label("GOCText"), Label("GODText")));
         Click("MainMenuBtnFnc");
