@@ -66,14 +66,10 @@ public static class Program
         Engine.Keys.Remove(key);
     }
 
-    /// <summary>Prints the new log lines; a line logged again frame after frame prints once with its count.</summary>
+    /// <summary>Prints the new log lines.</summary>
     static void Flush()
     {
-        for (int i = printed, n; i < Engine.Log.Count; i += n)
-        {
-            for (n = 1; i + n < Engine.Log.Count && Engine.Log[i + n] == Engine.Log[i]; n++) { }
-            Console.WriteLine("log: " + Engine.Log[i] + (n > 1 ? " (x" + n + ")" : ""));
-        }
+        foreach (string line in Engine.Log.Skip(printed)) Console.WriteLine("log: " + line);
         printed = Engine.Log.Count;
     }
 
