@@ -53,9 +53,8 @@ public class TrafficControlScript : MonoBehaviour
             // fresh one.
             if (Front == true)
             {
-                // Exact comparison works because the clamp sets x to exactly maxX or minX. These
-                // literals must equal those fields.
-                if (transform.position.x == 8.53f)
+                // Exact comparison works because the clamp sets x to exactly maxX or minX.
+                if (transform.position.x == maxX)
                 {
                     if (Left == true)
                     {
@@ -81,7 +80,7 @@ public class TrafficControlScript : MonoBehaviour
                         Right = false;
                     }
                 }
-                else if (transform.position.x == -9.8f)
+                else if (transform.position.x == minX)
                 {
                     if (Right == true)
                     {
@@ -210,17 +209,17 @@ public class TrafficControlScript : MonoBehaviour
     /// Side triggers count only once Front is set, so a side contact that comes before a front
     /// contact is ignored.
     /// </summary>
-    public void TrafficAheadFnc(string ABC)
+    public void TrafficAheadFnc(string triggerName)
     {
-        if (Front == false && ABC == "FrontTrigger")
+        if (Front == false && triggerName == "FrontTrigger")
         {
             Front = true;
         }
-        if (Left == false && ABC == "LeftTrigger" && Front == true)
+        if (Left == false && triggerName == "LeftTrigger" && Front == true)
         {
             Left = true;
         }
-        if (Right == false && ABC == "RightTrigger" && Front == true)
+        if (Right == false && triggerName == "RightTrigger" && Front == true)
         {
             Right = true;
         }
