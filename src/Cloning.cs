@@ -62,16 +62,16 @@ public class Cloning : MonoBehaviour
 		}
 		for (int i = 0; i <=3; i++) {
 			if (i == 0) {
-				temp = Instantiate (T1) as GameObject;
+				temp = Instantiate (T1);
 				temp.SetActive (true);
 			} else if (i == 1) {
-				temp = Instantiate (T2) as GameObject;
+				temp = Instantiate (T2);
 				temp.SetActive (true);
 			} else if (i == 2) {
-				temp = Instantiate (T3) as GameObject;
+				temp = Instantiate (T3);
 				temp.SetActive (true);
 			} else if (i == 3) {
-				temp = Instantiate (T4) as GameObject;
+				temp = Instantiate (T4);
 				temp.SetActive (true);
 			} 
 
@@ -100,7 +100,7 @@ public class Cloning : MonoBehaviour
 		timer += Time.deltaTime;
 		Powtimer += Time.deltaTime;
 		if (timer >= timerMax) {
-			CoinSpwanPint = platforms [3].transform.FindChild ("CoinSpwanPoint") as Transform;	
+			CoinSpwanPint = platforms [3].transform.FindChild ("CoinSpwanPoint");	
 			float CoinX = CoinSpwanPint.transform.position.x;
 			float CoinZ = CoinSpwanPint.transform.position.z;
 			for (int i = 0; i < 5; i++) {
@@ -118,7 +118,7 @@ public class Cloning : MonoBehaviour
 		}	
 
 		if (Powtimer >= PowtimerMax) {
-			CoinSpwanPint = platforms [3].transform.FindChild ("CoinSpwanPoint") as Transform;	
+			CoinSpwanPint = platforms [3].transform.FindChild ("CoinSpwanPoint");	
 			float CoinX = CoinSpwanPint.transform.position.x;
 			float CoinZ = CoinSpwanPint.transform.position.z;
 			// RandPower is 0 or 1, so this picks one of the two pooled power-ups every 13 seconds.
@@ -172,16 +172,16 @@ public class Cloning : MonoBehaviour
 				} else {
 					PrerandPoint = Point ;
 					if (Point == 1) {
-						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint1") as Transform;
+						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint1");
 					}
 					if (Point == 2) {
-						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint2") as Transform;
+						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint2");
 					}
 					if (Point == 3) {
-						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint3") as Transform;
+						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint3");
 					}
 					if (Point == 4) {
-						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint4") as Transform;
+						SpwanPoint = platforms [3].transform.FindChild ("SpwanPoint4");
 					}
 					break;
 				}

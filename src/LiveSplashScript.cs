@@ -19,16 +19,16 @@ public class LiveSplashScript : MonoBehaviour {
 		
 		for (int i = 0; i <=3; i++) {
 			if (i == 0) {
-				temp = Instantiate (T1) as GameObject;
+				temp = Instantiate (T1);
 				temp.SetActive (true);
 			} else if (i == 1) {
-				temp = Instantiate (T2) as GameObject;
+				temp = Instantiate (T2);
 				temp.SetActive (true);
 			} else if (i == 2) {
-				temp = Instantiate (T3) as GameObject;
+				temp = Instantiate (T3);
 				temp.SetActive (true);
 			} else if (i == 3) {
-				temp = Instantiate (T4) as GameObject;
+				temp = Instantiate (T4);
 				temp.SetActive (true);
 			} 
 			
