@@ -195,54 +195,54 @@ public class Cloning : MonoBehaviour
 	void SelectCartoSpwan(){
 		float SpwanX = SpwanPoint.transform.position.x;
 		float SpwanZ = SpwanPoint.transform.position.z;
-		int Random = UnityEngine.Random.Range (0,10);
+		int Car = UnityEngine.Random.Range (0,10);
 		while (true) {
 			// PrerandCar starts at 12, outside 0..9, and afterwards blocks the same car from being
 			// picked twice in a row.
-			if (PrerandCar == Random) {
-				Random = UnityEngine.Random.Range (0, 10);  
+			if (PrerandCar == Car) {
+				Car = UnityEngine.Random.Range (0, 10);  
 			} else {
-				PrerandCar = Random ;
+				PrerandCar = Car ;
 				// A car that is already active is left alone, so this pick spawns nothing.
-				if (Random == 0 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 0 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 1 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 1 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 2 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 2 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 3 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 3 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 4 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 4 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 5 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 5 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 6 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 6 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 7 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 7 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 8 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 8 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
-				if (Random == 9 && Traffic [Random].activeInHierarchy == false) {
-					Traffic [Random].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
-					Traffic [Random].SetActive (true);
+				if (Car == 9 && Traffic [Car].activeInHierarchy == false) {
+					Traffic [Car].transform.position = new Vector3 (SpwanX, -0.16f, SpwanZ); 
+					Traffic [Car].SetActive (true);
 				}
 
 				break;
