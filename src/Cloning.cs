@@ -12,7 +12,7 @@ public class Cloning : MonoBehaviour
 	public GameObject T1, T2, T3,T4;
 	public GameObject Coin;
 	Transform SpwanPoint;
-	Transform CoinSpwanPint;
+	Transform CoinSpwanPoint;
 	public GameObject MoverRef;
 	GameObject temp;
 	/// <summary>
@@ -100,9 +100,9 @@ public class Cloning : MonoBehaviour
 		timer += Time.deltaTime;
 		Powtimer += Time.deltaTime;
 		if (timer >= timerMax) {
-			CoinSpwanPint = platforms [3].transform.FindChild ("CoinSpwanPoint");	
-			float CoinX = CoinSpwanPint.transform.position.x;
-			float CoinZ = CoinSpwanPint.transform.position.z;
+			CoinSpwanPoint = platforms [3].transform.FindChild ("CoinSpwanPoint");	
+			float CoinX = CoinSpwanPoint.transform.position.x;
+			float CoinZ = CoinSpwanPoint.transform.position.z;
 			for (int i = 0; i < 5; i++) {
 				// Only coins the car has passed, or already inactive ones, are moved. Coins still
 				// ahead stay where they are.
@@ -118,9 +118,9 @@ public class Cloning : MonoBehaviour
 		}	
 
 		if (Powtimer >= PowtimerMax) {
-			CoinSpwanPint = platforms [3].transform.FindChild ("CoinSpwanPoint");	
-			float CoinX = CoinSpwanPint.transform.position.x;
-			float CoinZ = CoinSpwanPint.transform.position.z;
+			CoinSpwanPoint = platforms [3].transform.FindChild ("CoinSpwanPoint");	
+			float CoinX = CoinSpwanPoint.transform.position.x;
+			float CoinZ = CoinSpwanPoint.transform.position.z;
 			// RandPower is 0 or 1, so this picks one of the two pooled power-ups every 13 seconds.
 			if (RandPower == 0) {
 				PowerUp [0].transform.position = new Vector3 (CoinX, 1, CoinZ); 
