@@ -45,7 +45,7 @@ public static class Program
     /// then runs a frame.</summary>
     public static bool Click(string handler)
     {
-        foreach (MonoBehaviour b in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()))
+        foreach (MonoBehaviour b in Engine.Behaviours())
         {
             MethodInfo method = b.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
             if (method == null) continue;
@@ -90,11 +90,11 @@ public static class Program
         }
         Console.WriteLine("sound: " + string.Join(", ", Engine.Objects.Select(o => o.GetComponent<AudioSource>())
             .Where(a => a != null).Select(a => a.gameObject.name + (a.isPlaying ? " playing" : " stopped"))));
-        foreach (Component c in new Component[] { Find<MoverScript>(), Find<ShopCameraScript>(), Find<Move>(), Find<CollisionCameraScript>() })
+        Move car = Find<Move>();
+        foreach (Component c in new Component[] { Find<MoverScript>(), Find<ShopCameraScript>(), car, Find<CollisionCameraScript>() })
         {
             if (c != null) Console.WriteLine(c.gameObject.name + " at " + c.transform.position);
         }
-        Move car = Find<Move>();
         if (car != null)
         {
             Console.WriteLine("body " + car.Cars.FirstOrDefault(body => body.activeSelf)?.name + ", score " + (int)CarCollisionScript.Score

@@ -101,7 +101,7 @@ namespace UnityEngine
             if (Pending >= 0) Load(Pending);
         }
 
-        static List<MonoBehaviour> Behaviours() =>
+        public static List<MonoBehaviour> Behaviours() =>
             Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 
         static void Call(MonoBehaviour b, string name, params object[] args)
